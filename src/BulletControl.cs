@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Marks a pooled bullet.
+public class BulletControl : MonoBehaviour {
+}

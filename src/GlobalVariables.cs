@@ -1,0 +1,4 @@
+public static class GlobalVariables {
+    public const float UFORadius = 1;
+    public const float CategoryAngle = 90;
+}
