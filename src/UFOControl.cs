@@ -158,7 +158,7 @@ public class UFOControl : MonoBehaviour {
             if (BuildUp > 0f) {
                 // Cooling is 0.15 every half second, so 0.9 of heat clears in six steps, about
                 // three seconds.
-                BuildUp -= 0.15f;
+                BuildUp = BuildUp > 0.15f ? BuildUp - 0.15f : 0f;
                 yield return new WaitForSeconds(0.5f);
             } else {
                 yield return null;

@@ -14,7 +14,6 @@ namespace UnityEngine {
         public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
     }
 
-    // Turns about the up axis alone: one angle in degrees, 0 facing +z.
     public struct Quaternion {
         public float yaw;
         public static Quaternion AngleAxis(float angle, Vector3 axis) => new() { yaw = angle };
@@ -65,7 +64,6 @@ namespace UnityEngine {
 
     public class Collider : Component { }
 
-    // Looks straight down.
     public class Camera {
         public static Camera main = new();
         public Vector3 ScreenToWorldPoint(Vector3 p) => new(p.x, 0, p.y);
@@ -86,7 +84,6 @@ namespace UnityEngine {
         public void SendMessage(string name, params object[] args) =>
             GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
 
-        // One frame of Unity's loop.
         public static void Frame(float deltaTime) {
             var behaviours = GameObject.scene.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             if (Time.time == 0) {

@@ -30,10 +30,13 @@ public class UFOControlTests {
     [Fact]
     public void Cooling() {
         var ufo = Scene.Load();
-        ufo.BuildUp = 0.9f;
+        ufo.BuildUp = 1.2f;
         for (var i = 0; i < 5; i++)
             MonoBehaviour.Frame(0.1f);
-        Assert.Equal(0.75f, ufo.BuildUp, 3);
+        Assert.Equal(1.05f, ufo.BuildUp, 3);
+        for (var i = 0; i < 9; i++)
+            MonoBehaviour.Frame(1);
+        Assert.Equal(0f, ufo.BuildUp);
     }
 
     [Fact]
