@@ -138,8 +138,8 @@ public class UFOControl : MonoBehaviour {
 
         Vector3 destination = clickPos - transform.position;
         destination.y = 0;
-        float square = GlobalVariables.UFORadius;
-        if (destination.sqrMagnitude < square * square)
+        float radius = GlobalVariables.UFORadius;
+        if (destination.sqrMagnitude < radius * radius)
             return transform.rotation;
 
         return Quaternion.LookRotation(destination, Vector3.up);
