@@ -134,9 +134,7 @@ public class UFOControl : MonoBehaviour {
     }
 
     public Quaternion calRotateQua() {
-	    Vector3 clickPos = InputManager.returnMousePos();
-
-        Vector3 destination = clickPos - transform.position;
+        Vector3 destination = InputManager.returnMousePos() - transform.position;
         destination.y = 0;
         float radius = GlobalVariables.UFORadius;
         if (destination.sqrMagnitude < radius * radius)
