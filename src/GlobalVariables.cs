@@ -1,4 +1,4 @@
 public static class GlobalVariables {
     public const float UFORadius = 1;
-    public const float CategoryAngle = 90;
+    public const float SwingAngle = 90;
 }

@@ -120,8 +120,8 @@ public class UFOControl : MonoBehaviour {
 
         // Past half the arc the aim is clamped to that edge, on the side where the pointer lies
         // relative to the turret. With a 90-degree arc, a pointer 70 degrees off gives 45.
-        if (relativeRotation > GlobalVariables.CategoryAngle / 2) {
-            relativeRotation = GlobalVariables.CategoryAngle / 2;
+        if (relativeRotation > GlobalVariables.SwingAngle / 2) {
+            relativeRotation = GlobalVariables.SwingAngle / 2;
             if (turret.InverseTransformDirection(turret2World).x > 0) {
                 turret2WorldQuaternion = turretInitQuaternion * Quaternion.AngleAxis(relativeRotation, Vector3.up);
             }
